@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class AppearanceAnimation : MonoBehaviour {
+    bool isAprrear;
+    float scale;
+
+    void Start () {
+	}
+
+    /// <summary>
+    /// Each time it is enabled, the object grows from 0 toward 1 by 0.1 per frame. That takes about
+    /// ten frames, so the speed depends on frame rate.
+    /// </summary>
+    void OnEnable()
+    {
+        scale = 0;
+        transform.localScale = new Vector3(0, 0, 0);
+        isAprrear = true;
+    }
+
+
+	// Update is called once per frame
+	void Update () {
+        if (isAprrear)
+        {
+            scale += 0.1f;
+            if (scale <= 1)
+            {
+                transform.localScale = new Vector3(scale, scale, scale);
+            }
+            else
+            {
+                isAprrear = false;
+            }
+        }
+	}
+}
