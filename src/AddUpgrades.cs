@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.Vehicles.Car;
 /// <summary>
 /// This pickup reacts only to objects tagged Vehicle. It applies its effect once and then hides
 /// itself.

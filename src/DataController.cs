@@ -323,8 +323,8 @@ public class DataController : MonoSingleton<DataController>
         Debug.Log(LevelId + "RaceResult");
         foreach (RaceResult _raceResult in Result_Data._resultdata)
         {
-            // Unlike UnlockRaces, this matches LevelId + 1, so winning race 3 marks race 4
-            // complete, which makes that entry the next unlocked race.
+            // LevelId is the zero-based race index (GameManager.LevelID) and race IDs start at 1,
+            // so matching LevelId + 1 marks the race just won.
             if (_raceResult._raceid == LevelId+1)
             {
                 _raceResult._iscomplete = true;

@@ -32,8 +32,7 @@ public class Message : MonoSingleton<Message>
     }
 
     /// <summary>
-    /// Hides every button and the box itself. ResetYes is not hidden here, so it can stay visible
-    /// in later dialogs.
+    /// Hides every button and the box itself.
     /// </summary>
     void CloseAllButton()
     {
@@ -46,7 +45,7 @@ public class Message : MonoSingleton<Message>
         IAPButton.SetActive(false);
         DBButton.SetActive(false);
         MessageBox.SetActive(false);
-        YesButton.SetActive(false);
+        ResetYes.SetActive(false);
     }
 
     public void ShowResultMessage(string _msg, MessageboxCase _case)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.Vehicles.Car;
 /// <summary>
 /// Result screen shown at race end: pays out coins, records progress and reports scores and
 /// achievements once per enable.
