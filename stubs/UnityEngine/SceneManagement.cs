@@ -103,6 +103,9 @@ namespace UnityEngine.SceneManagement
         internal static void Load(int index, LoadSceneMode mode, AsyncOperation op)
         {
             int before = activeIndex;
+            int[] oldScenes = mode == LoadSceneMode.Single ? loaded.ToArray() : new int[0];
+            // The old roots, taken before the build, so that reloading a loaded scene replaces it.
+            GameObject[] oldRoots = Loop.objects.Where(go => go.transform.parent == null && oldScenes.Contains(go.sceneIndex)).ToArray();
             if (mode == LoadSceneMode.Single)
             {
                 activeIndex = index;
@@ -130,9 +133,17 @@ namespace UnityEngine.SceneManagement
             sceneLoaded?.Invoke(new Scene(index), mode);
             if (mode == LoadSceneMode.Single)
             {
-                foreach (int other in loaded.Where(i => i != index).ToArray())
+                foreach (GameObject go in oldRoots)
                 {
-                    Unload(other);
+                    Loop.Kill(go);
+                }
+                foreach (int other in oldScenes)
+                {
+                    if (other != index)
+                    {
+                        loaded.Remove(other);
+                    }
+                    sceneUnloaded?.Invoke(new Scene(other));
                 }
                 if (before != index)
                 {
