@@ -960,15 +960,14 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 
 	/// <summary>
-	/// Only wheels of the selected truck are cleared. Wheel choices on other trucks are kept.
+	/// Only wheels of the selected truck are cleared. Wheel choices on other trucks are kept. It
+	/// works on the list BuyWheels holds, so the wheel BuyWheels then marks is the one saved.
 	/// </summary>
 	private void UnselectWheels()
 
 	{
 
 		Debug.Log("unselect");
-
-		Truck_data._data = DataController.Instance.Get_Data();
 
 		foreach(TruckInventory t in Truck_data._data)
 

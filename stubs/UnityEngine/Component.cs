@@ -63,7 +63,15 @@ namespace UnityEngine
 
     public sealed class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        float alphaValue = 1f;
+
+        // Kept within 0..1, as Unity does.
+        public float alpha
+        {
+            get => alphaValue;
+            set => alphaValue = Mathf.Clamp01(value);
+        }
+
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }
