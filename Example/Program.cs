@@ -49,10 +49,6 @@ public static class Program
             UnityHost.Frame();
             UnityHost.Run(AfterTap);
         }
-        else if (line == "buttons")
-        {
-            Console.WriteLine("Buttons: " + string.Join(", ", Buttons()));
-        }
         else
         {
             GameObject go = UnityHost.Find(line);
@@ -115,19 +111,5 @@ public static class Program
     static string Shape(string line)
     {
         return System.Text.RegularExpressions.Regex.Replace(line, "[-0-9.,]+", "#");
-    }
-
-    // Names of the buttons shown and interactable.
-    static List<string> Buttons()
-    {
-        var names = new List<string>();
-        foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>())
-        {
-            if (b.isActiveAndEnabled && b.interactable)
-            {
-                names.Add(b.name);
-            }
-        }
-        return names;
     }
 }
