@@ -76,6 +76,34 @@ public abstract class GameTest
         Tap("RaceYes", 8);
     }
 
+    // Frames until done (at most 100 s of play).
+    protected static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 5000 && !done(); i++)
+        {
+            UnityHost.Frame();
+        }
+    }
+
+    // From the main menu, a race of that mode ("story" is MATRIX, fee 2500) until its scene loads.
+    protected static void OpenRace(string mode)
+    {
+        switch (mode)
+        {
+            case "career":
+                Taps("Career", "Career1", "CareerRace");
+                break;
+            case "daily":
+                Taps("Races", "DailyChallenge", "Yes");
+                break;
+            default:
+                Taps("Races", mode == "quick" ? "Race1" : "Race2", "PlayRace");
+                Tap("RaceYes", 0);
+                break;
+        }
+        Until(() => Shown("Countdown"));
+    }
+
     // Drives until the result panel shows (or the time is up).
     protected static void Drive(float seconds, bool throttle = true)
     {

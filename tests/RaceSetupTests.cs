@@ -10,33 +10,6 @@ public class RaceSetupTests : GameTest
     static GamePlayController Game => GamePlayController.Instance;
     static CarController Rival => Game.AICar.GetComponent<CarController>();
 
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++)
-        {
-            UnityHost.Frame();
-        }
-    }
-
-    // From the menu, the race of that mode up to its "Ready".
-    static void Open(string mode)
-    {
-        switch (mode)
-        {
-            case "career":
-                Taps("Career", "Career1", "CareerRace");
-                break;
-            case "daily":
-                Taps("Races", "DailyChallenge", "Yes");
-                break;
-            default:
-                Taps("Races", mode == "quick" ? "Race1" : "Race2", "PlayRace");
-                Tap("RaceYes", 0);
-                break;
-        }
-        Until(() => Shown("Countdown"));
-    }
-
     // A second start at level 5 (rival top speed 800 by level).
     static void StartAtLevel5()
     {
@@ -57,7 +30,7 @@ public class RaceSetupTests : GameTest
     {
         Start();
         BuyTruck();
-        Open("story");
+        OpenRace("story");
         Assert.Equal("MATRIX", Text("RivalName"));
         Assert.Equal(new[] { "RivalBody6" }, ShownNamed("RivalBody", 20));
         Assert.True(Shown("BackgroundSand") && !Shown("BackgroundGrass") && !Shown("BackgroundSnow"));
@@ -86,7 +59,7 @@ public class RaceSetupTests : GameTest
     {
         Start();
         BuyTruck();
-        Open("quick");
+        OpenRace("quick");
         float ready = Time.time;
         Tap("Accelerate", 0);
         Until(() => Text("Countdown") == "Set");
@@ -106,7 +79,7 @@ public class RaceSetupTests : GameTest
     public void QuickRaceTakesARandomRivalAndTheRaceTopSpeedOverTheLevelOne()
     {
         StartAtLevel5();
-        Open("quick");
+        OpenRace("quick");
         Assert.Single(ShownNamed("RivalBody", 19));
         Assert.False(Shown("RivalPanel"));
         Assert.Equal(700, Rival.m_Topspeed);
@@ -118,7 +91,7 @@ public class RaceSetupTests : GameTest
     public void DailyRaceTakesANamedRivalWithItsMassTheLevelTopSpeedAndGoal1200()
     {
         StartAtLevel5();
-        Open("daily");
+        OpenRace("daily");
         string name = Text("RivalName");
         Assert.Single(ShownNamed("RivalBody", 19));
         Assert.Equal(800, Rival.m_Topspeed);
@@ -133,7 +106,7 @@ public class RaceSetupTests : GameTest
     {
         Start();
         BuyTruck();
-        Open("career");
+        OpenRace("career");
         Assert.Equal(1250, Game.GOAL);
         Assert.Equal(1250, GUIController.Instance.MiniMap.maxValue);
         Assert.Single(ShownNamed("RivalBody", 5));
@@ -149,11 +122,11 @@ public class RaceSetupTests : GameTest
     {
         Start();
         BuyTruck();
-        Open("quick");
+        OpenRace("quick");
         Assert.True(Shown("Track2") && !Shown("Track1"));
         Assert.Equal(1, PlayerPrefs.GetInt("trackNum"));
         Tap("Exit");
-        Open("quick");
+        OpenRace("quick");
         Assert.True(Shown("Track1") && !Shown("Track2"));
         Assert.Equal(0, PlayerPrefs.GetInt("trackNum"));
     }
@@ -168,7 +141,7 @@ public class RaceSetupTests : GameTest
         data.Truck_data._data = data.Get_Data();
         data.Truck_data._data[2].wheelInventoryinfo.ForEach(w => w._isselected = w.WheelID == 2);
         data.Save_Data();
-        Open("quick");
+        OpenRace("quick");
         Transform body = Game.TruckBodyContainer.transform;
         Assert.Equal(1, body.childCount);
         Assert.Equal("TruckBody3", body.GetChild(0).name);
@@ -188,7 +161,7 @@ public class RaceSetupTests : GameTest
         Start();
         BuyTruck();
         Taps("Garage", "DriveTrain", "Upgrade", "Control", "Upgrade", "Upgrade", "GarageBack");
-        Open("quick");
+        OpenRace("quick");
         foreach (WheelCollider wheel in Game._WC)
         {
             Assert.Equal(0.76f, wheel.forwardFriction.extremumSlip, 3);

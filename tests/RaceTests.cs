@@ -10,32 +10,12 @@ public class RaceTests : GameTest
     static Transform Truck => Game.VehicleRoot.transform;
     static Rigidbody Body => Game.VehicleRoot.GetComponent<Rigidbody>();
 
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 5000 && !done(); i++)
-        {
-            UnityHost.Frame();
-        }
-    }
-
-    // A truck bought, then the race of that mode ("story" is MATRIX, fee 2500) up to driving.
+    // A truck bought, then the race of that mode up to driving.
     static void Race(string mode)
     {
         Start();
         BuyTruck();
-        switch (mode)
-        {
-            case "career":
-                Taps("Career", "Career1", "CareerRace");
-                break;
-            case "daily":
-                Taps("Races", "DailyChallenge", "Yes");
-                break;
-            default:
-                Taps("Races", mode == "quick" ? "Race1" : "Race2", "PlayRace");
-                Tap("RaceYes", 0);
-                break;
-        }
+        OpenRace(mode);
         Until(() => Get<GamePlayController>()?.CanDrive == true);
     }
 
