@@ -10,6 +10,7 @@ public class SmokeTests : GameTest
         EnterRace(1);
         Drive(60);
         Assert.Equal("You Win", Text("Result"));
+        Assert.True(DataController.Instance.GetResult()[0]._iscomplete);
         Tap("Continue");
         Assert.Equal("20600", Text("Coins"));
     }
