@@ -268,8 +268,8 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 
 
-			// This only marks truck 3 as owned. It does not select it.
-			RewardTruck(3);
+			// This only marks truck 12 (BULLSEYE POWER) as owned. It does not select it.
+			RewardTruck(12);
 
 		}
 

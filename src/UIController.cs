@@ -61,9 +61,6 @@ public class UIController : MonoBehaviour
     }
     public void FirstShopMenuTransform(GameObject _secondMenu)
     {
-        // Index 0 of AndroidBackButtons is the back handler for the second menu level; it is
-        // turned off while that level opens and turned back on by BackTransform.
-        AndroidBackButtons[0].GetComponent<AndroidBackButton>().enabled = false;
         MonoSingleton<SoundManager>.Instance.PlaySoundFx(MonoSingleton<SoundManager>.Instance._buttonClick);
         // Without a first truck only the prompt is shown and the menu does not slide, so
         // startMoveanim stays false.
@@ -73,6 +70,9 @@ public class UIController : MonoBehaviour
             MonoSingleton<Message>.Instance.ShowResultMessage("Please go to shop and purchase a Truck", MessageboxCase.FirstBuyTruck);
             return;
         }
+        // Index 0 of AndroidBackButtons is the main menu's back handler; it is turned off only
+        // when the second menu level really opens, and turned back on by BackTransform.
+        AndroidBackButtons[0].GetComponent<AndroidBackButton>().enabled = false;
         ShutDownBottomPanels();
         MonoSingleton<Message>.Instance.CloseMessageBox();
         _secondMenu.SetActive(true);

@@ -260,8 +260,8 @@ public class MenuTests : GameTest
         Assert.Equal(level, Text("Level"));
         Assert.Equal(20600 + reward, Coins);
         Assert.Contains("leveled up to " + level, Text("Msg"));
-        Assert.Equal(level == "02", Truck(3)._isbuy);
-        Assert.False(Truck(3)._isselected);
+        Assert.Equal(level == "02", Truck(12)._isbuy);
+        Assert.False(Truck(12)._isselected);
     }
 
     [Fact]
@@ -282,6 +282,12 @@ public class MenuTests : GameTest
     public void MenusSlideAndTheBackKeyStepsBackOneLevelThenAsksToQuit()
     {
         Start();
+        Tap("Races");
+        Assert.Equal(BuyFirst, Text("Msg"));
+        Tap("No");
+        BackKey();
+        Assert.Equal("Are you sure you want to quit?", Text("Msg"));
+        Tap("No");
         Taps("Shop", "Trucks");
         Assert.Equal(-125, X("MainMenu"), 0);
         Assert.Equal(0, X("ThirdScrollRect"), 0);
