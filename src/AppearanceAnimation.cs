@@ -30,6 +30,8 @@ public class AppearanceAnimation : MonoBehaviour {
             }
             else
             {
+                // Ten steps of 0.1f add up to just over 1, so the last step sets the full size.
+                transform.localScale = new Vector3(1, 1, 1);
                 isAprrear = false;
             }
         }

@@ -31,6 +31,11 @@ public class Car_Distance : MonoBehaviour {
 
             if (other.gameObject.tag == "Floor")
             {
+                // A landing less than five seconds ago still has its reset and ground touch due;
+                // they would cut into this stretch, so they are cancelled and the reset is done now.
+                CancelInvoke("GoBackToNormal");
+                CancelInvoke("GroundTouch");
+                GoBackToNormal();
 
                 // Adds 100 every 0.1 s after a 0.5 s delay and shows the running total. Two
                 // seconds inside gives about 16 ticks, or 1600, paid out on exit.
@@ -48,7 +53,7 @@ public class Car_Distance : MonoBehaviour {
             MonoSingleton<GUIController>.Instance.PointsToADD((int)timer);
             CancelInvoke("GIVEPOINTS");
             // The display clears one second after exit, but _isground turns true only after five
-            // seconds.
+            // seconds, unless the car is back over the Floor by then.
             Invoke("GoBackToNormal", 1);
             Invoke("GroundTouch", 5);
             Addpoints = false;

@@ -50,12 +50,13 @@ public class DataController : MonoSingleton<DataController>
     void Start()
     {
         // Order matters: races and wheels must be built before SetTruckData, which may seed
-        // results from _raceDesc and wheels from _wheelinventory.
+        // results from _raceDesc and wheels from _wheelinventory, and XP must be read before it,
+        // since its saves write PlayerXP.
         SetRaceDetails();
         SetCareerDetails();
         SetWheelDetails();
-        SetTruckData();
         SetPlayerXp();
+        SetTruckData();
     }
 
     void SetPlayerXp()
@@ -217,10 +218,9 @@ public class DataController : MonoSingleton<DataController>
     {
         foreach (TruckInventory _ti in Truck_data._data)
         {
-            // ToList gives each truck its own list, but the WheelInventory objects inside are the
-            // same instances for every truck, so marking a wheel bought or selected on one truck
-            // marks it on all of them until the data is saved and reloaded from JSON.
-            _ti.wheelInventoryinfo = _wheelinventory.ToList();
+            // Each truck gets its own copies of the wheels, so marking a wheel bought or selected
+            // on one truck leaves the others as they are.
+            _ti.wheelInventoryinfo = _wheelinventory.Select(w => new WheelInventory(w.Name, w.WheelID, w.Price)).ToList();
             foreach (WheelInventory tw in _ti.wheelInventoryinfo)
             {
                 if (tw._wheelid == 1)

@@ -10,6 +10,8 @@ public class FadeOutScript : MonoSingleton<FadeOutScript> {
 	
 	public void FadeOut ()
     {
+        // The other fade, if still running, would undo this one every frame, so it is stopped.
+        StopAllCoroutines();
         StartCoroutine(DoFade());
 	}
 
@@ -28,6 +30,8 @@ public class FadeOutScript : MonoSingleton<FadeOutScript> {
 
     public void FadeIn()
     {
+        // As in FadeOut, a fade out still running is stopped.
+        StopAllCoroutines();
         StartCoroutine(DoFadeIn());
     }
 

@@ -41,7 +41,7 @@ public class FollowPlayerCollider : MonoBehaviour
         }
         else
         {
-            transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+            transform.localRotation = Quaternion.identity;
             // In water mode it snaps every frame to a fixed offset from the player, at z -15.
             transform.position = new Vector3(Player.transform.position.x - 894, Player.transform.position.y+7, -15);
         }

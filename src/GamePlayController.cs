@@ -652,7 +652,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 						// Sand gives each tree one of the first three TreeMaterials at random, so
 						// TreeMaterials needs at least three entries.
 						go.GetChild (j).GetComponent<MeshRenderer> ().material = TreeMaterials [UnityEngine.Random.Range (0, 3)];
-						go.GetChild (j).rotation = new Quaternion (go.GetChild (j).transform.localRotation.x, 90, go.GetChild (j).transform.localRotation.z, go.GetChild (j).transform.localRotation.w);
+						go.GetChild (j).localEulerAngles = new Vector3 (go.GetChild (j).localEulerAngles.x, 90, go.GetChild (j).localEulerAngles.z);
 					}
 				}
 			}
@@ -671,7 +671,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 					go.gameObject.SetActive (true);
 					for (int j = 0; j < go.childCount; j++) {
 						go.GetChild (j).GetComponent<MeshRenderer> ().material = TreeMaterials [UnityEngine.Random.Range (0, 3)];
-						go.GetChild (j).rotation = new Quaternion (go.GetChild (j).transform.localRotation.x, 90, go.GetChild (j).transform.localRotation.z, go.GetChild (j).transform.localRotation.w);
+						go.GetChild (j).localEulerAngles = new Vector3 (go.GetChild (j).localEulerAngles.x, 90, go.GetChild (j).localEulerAngles.z);
 					}
 				}
 			}
@@ -691,7 +691,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 					for (int j = 0; j < go.childCount; j++) 
 					{
 						go.GetChild (j).GetComponent<MeshRenderer> ().material = TreeMaterials [UnityEngine.Random.Range (0, 3)];
-						go.GetChild (j).rotation = new Quaternion (go.GetChild (j).transform.localRotation.x, 90, go.GetChild (j).transform.localRotation.z, go.GetChild (j).transform.localRotation.w);
+						go.GetChild (j).localEulerAngles = new Vector3 (go.GetChild (j).localEulerAngles.x, 90, go.GetChild (j).localEulerAngles.z);
 					}
 				}
 			}
@@ -790,7 +790,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 		_tController.SetActive (true);
 		_tController.transform.parent = TruckBodyContainer.transform;
 		_tController.transform.localPosition = new Vector3 (0, 0, 0);
-		_tController.transform.localRotation = new Quaternion (0, 0, 0, 0);
+		_tController.transform.localRotation = Quaternion.identity;
 		// Must run after the body is spawned, because the muffler is chosen from that body's tag.
 		CheckMuffler (_tController.tag);
 		GameObject _w0 = Instantiate (MonoSingleton<TruckShop>.Instance.Wheels [0].transform.GetChild (selectedwheelid).gameObject);

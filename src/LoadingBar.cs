@@ -37,9 +37,9 @@ public class LoadingBar : MonoSingleton<LoadingBar>
         {
             loadingBar.value = ao.progress;
 
-            // Exact float equality, so the text only changes on a frame where progress is exactly
-            // 0.8.
-            if (ao.progress == 0.8f)
+            // Progress can step past 0.8 unevenly, so the text is set on every frame at or past
+            // it.
+            if (ao.progress >= 0.8f)
             {
                 loadingText.text = "Initializing...";
             }

@@ -86,8 +86,8 @@ public class Message : MonoSingleton<Message>
                 break;
             case MessageboxCase.WatchAds:
                 // While _isReward is true, Update calls this method again every frame, so the
-                // dialog is rebuilt each frame until ConfirmRequest or CancelReward clears the
-                // flag.
+                // dialog is rebuilt each frame until ConfirmRequest, CancelReward or BackButton
+                // clears the flag.
                 _isReward = true;
                 NoRewadButton.SetActive(true);
                 YesButton.SetActive(true);
@@ -246,7 +246,8 @@ public class Message : MonoSingleton<Message>
     }
     public void BackButton()
     {
-
+        // Cleared so that Update does not bring the reward dialog straight back.
+        _isReward = false;
         if (MessageBox.activeInHierarchy)
         {
             CloseAllButton();

@@ -17,10 +17,14 @@ public class ShowInterstitialAd : MonoSingleton<ShowInterstitialAd> {
     }
    
     /// <summary>
-    /// Each call creates a new ad and replaces the stored reference to the previous one.
+    /// Each call disposes of the previous ad, then creates a new one and stores it.
     /// </summary>
     public void LoadInterstitial()
     {
+        if (this.interstitialAd != null)
+        {
+            this.interstitialAd.Dispose();
+        }
         InterstitialAd interstitialAd = new InterstitialAd("YOUR_PLACEMENT_ID");
         this.interstitialAd = interstitialAd;
         this.interstitialAd.Register(this.gameObject);

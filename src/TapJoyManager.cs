@@ -104,8 +104,9 @@ public class TapJoyManager : MonoBehaviour {
     void HandleAwardCurrencyResponse(string currencyName, int balance)
     {
         
-        // Adds a handler on every award response with no matching removal, so the balance log can
-        // repeat once per award.
+        // The handler is removed before it is added, so it stays subscribed once however many
+        // awards arrive.
+        Tapjoy.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
         Tapjoy.OnGetCurrencyBalanceResponse += HandleGetCurrencyBalanceResponse;
     }
 
@@ -140,6 +141,9 @@ public class TapJoyManager : MonoBehaviour {
 
     void OnDisable ()
     {
+        // stop listening to Tapjoy Connect events
+        Tapjoy.OnConnectSuccess -= HandleConnectSuccess;
+        Tapjoy.OnConnectFailure -= HandleConnectFailure;
         // stop listening to Tapjoy currency events
         Tapjoy.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
         Tapjoy.OnGetCurrencyBalanceResponseFailure -= HandleGetCurrencyBalanceResponseFailure;
@@ -171,12 +175,15 @@ public class TapJoyManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// The first call creates and requests the placement; later calls only show the stored one.
+    /// The first call creates and requests the placement; later calls request the stored one again
+    /// and show it.
     /// </summary>
     public void OfferWall()
     {
         if (p != null)
         {
+            // Shown content is used up, and a failed request left none, so each opening asks anew.
+            p.RequestContent();
             p.ShowContent();
         }
         else

@@ -1171,7 +1171,7 @@ public class TruckShop : MonoSingleton<TruckShop>
 		{
 
 			// The selection is cleared on every truck inside the same loop, before the coin check
-			// for BuyTruckID runs.
+			// for BuyTruckID runs; a refused purchase reads it back.
 			td._isselected = false;
 
 			if(td._TruckId == BuyTruckID)
@@ -1230,7 +1230,8 @@ public class TruckShop : MonoSingleton<TruckShop>
 					Message.Instance.AppearMessage("You dont have enough coins to buy this truck");
 
 					// Returning here skips RefreshUI and Save_Data. The selection flags already
-					// cleared in this loop stay as they are in memory.
+					// cleared in this loop are first read back from the saved data.
+					Truck_data._data = DataController.Instance.Get_Data();
 					return;
 
 				}

@@ -290,12 +290,13 @@ public class UIController : MonoBehaviour
     public void RaceInfoPanelOpen(int _id)
      {
         MonoSingleton<SoundManager>.Instance.PlaySoundFx(MonoSingleton<SoundManager>.Instance._buttonClick);
-        // The panel is switched off and on again so that its OnEnable runs again for the new _id.
+        // The panel is switched off and on again so that its OnEnable runs again for the new _id,
+        // which is set before the panel is shown.
         RaceInfoPanel.SetActive(false);
         RefreshInfoPanel();
-        RaceInfoPanel.SetActive(true);
         MonoSingleton<RaceInventory>.Instance.GetRaceType(_id);
         MonoSingleton<GameManager>.Instance.OpenVictory(_id);
+        RaceInfoPanel.SetActive(true);
         Debug.Log(_id);
      }
 
@@ -459,7 +460,7 @@ public class UIController : MonoBehaviour
     /// </summary>
     public void RefreshInfoPanel()
     {
-        if (MonoSingleton<Message>.Instance.MessageBox.gameObject == isActiveAndEnabled)
+        if (MonoSingleton<Message>.Instance.MessageBox.activeSelf)
         {
             MonoSingleton<Message>.Instance.CloseMessageBox();
         }

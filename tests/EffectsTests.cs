@@ -46,6 +46,8 @@ public class EffectsTests : GameTest
         Assert.Equal(Vector3.zero, box.localScale);
         UnityHost.Run(0.1f);
         Assert.Equal(0.5f, box.localScale.x, 4);
+        UnityHost.Run(0.2f);
+        Assert.Equal(1f, box.localScale.x);
 
         List<float> heights = Sample(3.2f, () => UnityHost.Find("CoinsIcon").transform.position.y);
         Assert.InRange(heights.Max() - heights.Min(), 1.4f, 1.6f);

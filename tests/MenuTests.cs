@@ -132,6 +132,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ARefusedTruckLeavesTheOwnedOneSelected()
+    {
+        Start();
+        BuyTruck(1);
+        Taps("Shop", "Trucks", "Truck15", "BuyTruck");
+        Assert.Equal("You dont have enough coins to buy this truck", Text("Msg"));
+        Assert.True(DataController.Instance.Truck_data._data.Single(t => t._TruckId == 1)._isselected);
+    }
+
+    [Fact]
     public void ChoosingAnOwnedTruckIsFree()
     {
         Start();
@@ -388,7 +398,9 @@ public class MenuTests : GameTest
     {
         Start();
         BuyTruck(1);
-        Taps("Settings", "Music", "Yes", "Settings", "Reset");
+        Taps("Settings", "Reset", "Music");
+        Assert.False(Shown("ResetYes"));
+        Taps("Yes", "Settings", "Reset");
         Assert.StartsWith("Are you sure you want to reset all your data?", Text("Msg"));
         Tap("ResetYes", 1);
         Assert.False(PlayerPrefs.HasKey("FirstTruckBuy"));

@@ -119,16 +119,20 @@ public class RaceTests : GameTest
         Race("quick");
         Tap("Accelerate", 0);
         Until(() => Truck.position.x > 110);
-        int before = int.Parse(Text("RacePoints"));
-        Tap("Respawn", 0.1f);
-        string counted = "";
-        Until(() =>
+        // The second jump, right after the first landing, counts afresh.
+        for (int jump = 0; jump < 2; jump++)
         {
-            counted = Text("AirPoints").Length > 0 ? Text("AirPoints") : counted;
-            return Truck.position.y == 0;
-        });
-        Assert.Contains(counted, new[] { "300", "400", "500" });
-        Assert.Equal(before + int.Parse(counted), int.Parse(Text("RacePoints")));
+            int before = int.Parse(Text("RacePoints"));
+            Tap("Respawn", 0.1f);
+            string counted = "";
+            Until(() =>
+            {
+                counted = Text("AirPoints").Length > 0 ? Text("AirPoints") : counted;
+                return Truck.position.y == 0;
+            });
+            Assert.Contains(counted, new[] { "300", "400", "500" });
+            Assert.Equal(before + int.Parse(counted), int.Parse(Text("RacePoints")));
+        }
         UnityHost.Run(1.5f);
         Assert.Equal("", Text("AirPoints"));
     }

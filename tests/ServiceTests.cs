@@ -102,7 +102,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void TheOfferWallRequestsItsPlacementOnceAndFindsNoContent()
+    public void TheOfferWallRequestsItsPlacementEachTimeAndFindsNoContent()
     {
         Start();
         Tap("OfferWall");
@@ -110,7 +110,7 @@ public class ServiceTests : GameTest
         int noContent = Count("C#: no content");
         Assert.True(noContent > 0);
         Tap("OfferWall");
-        Assert.Equal(noContent, Count("C#: no content"));
+        Assert.Equal(2 * noContent, Count("C#: no content"));
     }
 
     [Fact]

@@ -16,6 +16,7 @@ namespace UnityEngine
 
         // Runs to its first yield now; stops when the object is deactivated or destroyed.
         public Coroutine StartCoroutine(IEnumerator routine) => Loop.StartRoutine(this, routine);
+        public void StopAllCoroutines() => Loop.StopRoutines(this);
     }
 
     public class YieldInstruction
