@@ -28,7 +28,7 @@ public class MenuTests : GameTest
         Start();
     }
 
-    // ---- Job 1: intro.
+    // ---- Intro.
 
     [Fact]
     public void IntroShowsTheLoadingPercentThenOpensTheMenu()
@@ -51,7 +51,7 @@ public class MenuTests : GameTest
         Assert.Equal("MAIN MENU", Text("MenuName"));
     }
 
-    // ---- Job 2: first start seeds; a second start keeps what was saved.
+    // ---- First start seeds; a second start keeps what was saved.
 
     [Fact]
     public void FirstStartSeedsTheGameDataAndSavesIt()
@@ -87,7 +87,7 @@ public class MenuTests : GameTest
         Assert.True(Shown("RacesContainer"));
     }
 
-    // ---- Job 3: truck preview.
+    // ---- Truck preview.
 
     [Fact]
     public void TruckPreviewShowsNameStatsPriceAndBuy()
@@ -104,7 +104,7 @@ public class MenuTests : GameTest
         Assert.False(Shown("TruckSelected"));
     }
 
-    // ---- Job 4: buying a truck.
+    // ---- Buying a truck.
 
     [Fact]
     public void BuyingATruckTakesItsCostAndSelectsIt()
@@ -159,7 +159,7 @@ public class MenuTests : GameTest
         Assert.True(Truck(2)._isbuy);
     }
 
-    // ---- Job 5: no truck yet.
+    // ---- No truck yet.
 
     [Fact]
     public void WithoutATruckTheRacesMenuSendsThePlayerToTheTruckShop()
@@ -191,7 +191,7 @@ public class MenuTests : GameTest
         }
     }
 
-    // ---- Job 6: wheels.
+    // ---- Wheels.
 
     [Fact]
     public void BuyingAWheelTakesItsPriceAndSelectsItOnTheSelectedTruck()
@@ -237,7 +237,7 @@ public class MenuTests : GameTest
         Assert.True(Wheel(1, 1)._isselected);
     }
 
-    // ---- Job 7: level and rewards.
+    // ---- Level and rewards.
 
     static void WinQuickRaceFromSavedXP(int xp)
     {
@@ -286,7 +286,7 @@ public class MenuTests : GameTest
         Assert.False(Shown("MessageBox"));
     }
 
-    // ---- Job 8: slides, back key, quit.
+    // ---- Slides, back key, quit.
 
     [Fact]
     public void MenusSlideAndTheBackKeyStepsBackOneLevelThenAsksToQuit()
@@ -319,7 +319,7 @@ public class MenuTests : GameTest
         Assert.True(UnityHost.QuitRequested);
     }
 
-    // ---- Job 9: sound and music.
+    // ---- Sound and music.
 
     [Fact]
     public void TheMusicQuestionFollowsTheSavedKeyAndYesTogglesThePlaying()
@@ -359,7 +359,7 @@ public class MenuTests : GameTest
         Assert.True(fx.isPlaying);
     }
 
-    // ---- Job 10: points packs.
+    // ---- Points packs.
 
     [Fact]
     public void AnUnpaidPointsPackAddsNoCoinsAndTellsThePlayer()
@@ -391,7 +391,7 @@ public class MenuTests : GameTest
         Assert.Equal((45000 + int.Parse(points)).ToString(), Text("Coins"));
     }
 
-    // ---- Job 11: reset.
+    // ---- Reset.
 
     [Fact]
     public void ResetWipesTheSavedDataAndTheMenuStartsSeededAnew()
