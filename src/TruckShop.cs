@@ -72,7 +72,7 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 	public string TruckTagPlacement;
 
-	private int Dividevalue;
+	private int playerLevel;
 
 
 
@@ -120,7 +120,7 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 	public int Levelint;
 
-	private string tag;
+	private string truckTag;
 
 	private bool check;
 
@@ -185,17 +185,17 @@ public class TruckShop : MonoSingleton<TruckShop>
 		Debug.Log(PlayerXp);
 
 		// Level is whole hundreds of XP. For example, 250 XP gives level 2.
-		Dividevalue = (int)PlayerXp / 100;
+		playerLevel = (int)PlayerXp / 100;
 
-		Levelint = Dividevalue;
+		Levelint = playerLevel;
 
-		Level.text = Dividevalue.ToString("00");
+		Level.text = playerLevel.ToString("00");
 
 
 
 		// PlayerXp becomes the progress into the current level, from 0 to 1. For example, 250 XP
 		// gives 0.5, which drives the bar fill.
-		PlayerXp = (PlayerXp - (Dividevalue * 100)) / 100;
+		PlayerXp = (PlayerXp - (playerLevel * 100)) / 100;
 
 
 
@@ -233,26 +233,22 @@ public class TruckShop : MonoSingleton<TruckShop>
 	{
 
 		// Levels 1, 3, 7-9 and 16-19 give 1000 coins. Levels 4-6 and 10-15 give 1250. Level 2
-		// grants truck 3. Level 20 and above gives 1500. Level 0 gives nothing.
-		int level = Dividevalue;
-
-
-
-		if (level == 1 || level == 3 || level == 7 || level == 8 || level == 9 || level == 16 || level == 17 || level == 18 || level == 19) 
+		// grants truck 12. Level 20 and above gives 1500. Level 0 gives nothing.
+		if (playerLevel == 1 || playerLevel == 3 || playerLevel == 7 || playerLevel == 8 || playerLevel == 9 || playerLevel == 16 || playerLevel == 17 || playerLevel == 18 || playerLevel == 19) 
 
 		{
 
-			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + "Thanks for playing here is 1000 Points");
+			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + playerLevel.ToString("00") + "Thanks for playing here is 1000 Points");
 
 			ShopInventory.Instance.AddAmount(1000);
 
 		}
 
-		else if (level == 4 || level == 5 || level == 6 || level == 11 || level == 12 || level == 13 || level == 14 || level == 15 || level == 10)
+		else if (playerLevel == 4 || playerLevel == 5 || playerLevel == 6 || playerLevel == 11 || playerLevel == 12 || playerLevel == 13 || playerLevel == 14 || playerLevel == 15 || playerLevel == 10)
 
 		{
 
-			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + "Thanks for playing  here is 1250 Points");
+			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + playerLevel.ToString("00") + "Thanks for playing  here is 1250 Points");
 
 			ShopInventory.Instance.AddAmount(1250);
 
@@ -260,11 +256,11 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 		}
 
-		else if (level == 2)
+		else if (playerLevel == 2)
 
 		{
 
-			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + "Thanks for playing here is  Bulls Eye Power as a reward ");
+			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + playerLevel.ToString("00") + "Thanks for playing here is  Bulls Eye Power as a reward ");
 
 
 
@@ -275,13 +271,13 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 
 
-		else if (level >= 20) 
+		else if (playerLevel >= 20) 
 
 		{
 
 
 
-			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + "Thanks for playing here is 1500 Points");
+			Message.Instance.AppearMessage("Great Job.  You have leveled up to " + playerLevel.ToString("00") + "Thanks for playing here is 1500 Points");
 
 			ShopInventory.Instance.AddAmount(1500);
 
@@ -338,15 +334,15 @@ public class TruckShop : MonoSingleton<TruckShop>
 		BUYWheelID = wheelid;
 
 		// Hides every wheel model so only the requested one stays visible.
-		foreach(GameObject ww in Wheels)
+		foreach(GameObject wheelSlot in Wheels)
 
 		{
 
-			foreach(Transform wwww in ww.transform)
+			foreach(Transform wheelModel in wheelSlot.transform)
 
 			{
 
-				wwww.gameObject.SetActive(false);
+				wheelModel.gameObject.SetActive(false);
 
 			}
 
@@ -370,13 +366,13 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 					{
 
-						foreach(GameObject ww in Wheels)
+						foreach(GameObject wheelSlot in Wheels)
 
 						{
 
 							// Each wheel slot holds one child per wheel ID, in ID order. WheelID 1
 							// maps to child 0.
-							ww.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
+							wheelSlot.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
 
 						}
 
@@ -630,7 +626,7 @@ public class TruckShop : MonoSingleton<TruckShop>
 		// Throws if _id is 0 or larger than TruckDummy.Length.
 		TruckDummy[_id-1].SetActive(true);
 
-		tag = TruckDummy[_id-1].tag;
+		truckTag = TruckDummy[_id-1].tag;
 
 		TruckShadow.SetActive(true);
 
@@ -642,11 +638,11 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 			{
 
-				tag = TruckDummy[td._TruckId-1].tag;
+				truckTag = TruckDummy[td._TruckId-1].tag;
 
-				Debug.Log(tag);
+				Debug.Log(truckTag);
 
-				CheckWheelPlacement(tag);
+				CheckWheelPlacement(truckTag);
 
 
 
@@ -728,15 +724,15 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 
 
-		foreach(GameObject ww in Wheels)
+		foreach(GameObject wheelSlot in Wheels)
 
 		{
 
-			foreach(Transform wwww in ww.transform)
+			foreach(Transform wheelModel in wheelSlot.transform)
 
 			{
 
-				wwww.gameObject.SetActive(false);
+				wheelModel.gameObject.SetActive(false);
 
 			}
 
@@ -758,11 +754,11 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 					{
 
-						foreach(GameObject ww in Wheels)
+						foreach(GameObject wheelSlot in Wheels)
 
 						{
 
-							ww.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
+							wheelSlot.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
 
 						}
 
@@ -789,15 +785,15 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 		Truck_data = DataController.Instance.Truck_data;
 
-		foreach(GameObject ww in Wheels)
+		foreach(GameObject wheelSlot in Wheels)
 
 		{
 
-			foreach(Transform wwww in ww.transform)
+			foreach(Transform wheelModel in wheelSlot.transform)
 
 			{
 
-				wwww.gameObject.SetActive(false);
+				wheelModel.gameObject.SetActive(false);
 
 			}
 
@@ -815,11 +811,11 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 			{
 
-				string tag = TruckDummy[t._TruckId -1].tag;
+				string truckTag = TruckDummy[t._TruckId -1].tag;
 
 				Debug.Log(t._name);
 
-				Debug.Log(tag);
+				Debug.Log(truckTag);
 
 				//check tag here for truck placemnt
 
@@ -827,7 +823,7 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 
 
-				CheckWheelPlacement(tag);
+				CheckWheelPlacement(truckTag);
 
 
 
@@ -839,11 +835,11 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 					{
 
-						foreach(GameObject ww in Wheels)
+						foreach(GameObject wheelSlot in Wheels)
 
 						{
 
-							ww.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
+							wheelSlot.transform.GetChild(w.WheelID -1).gameObject.SetActive(true);
 
 						}
 
@@ -1050,9 +1046,9 @@ public class TruckShop : MonoSingleton<TruckShop>
 
 				HeaderTruckName.text = td._name;
 
-				tag = TruckDummy[td._TruckId-1].tag;
+				truckTag = TruckDummy[td._TruckId-1].tag;
 
-				CheckWheelPlacement(tag);
+				CheckWheelPlacement(truckTag);
 
 				TruckShadow.SetActive(true);
 
