@@ -144,7 +144,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
     float slipValue;
     int Control;
     float suspensionValue;
-    float timetoumpAgain;
+    float timeToJumpAgain;
     bool canJump;
 	public int TruckId;
 	public Button jumpbutton;
@@ -154,7 +154,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 	public Text GameStartsText;
 	public float RaceTimer;
 	CareerMode _cdmode;
-	int AITOPPPSPEEDTOCHANGE;
+	int aiBaseTopSpeed;
 	bool _CanchangeSpeed;
 	int _startgame;
 	public bool CanDrive;
@@ -188,7 +188,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 	{
         // The jump cooldown starts at 2 seconds, and canJump is also set true, so the first jump
         // is available as soon as driving begins.
-        timetoumpAgain = 2;
+        timeToJumpAgain = 2;
         // Slows the whole simulation to 90%. It also stretches every Invoke delay and
         // WaitForSeconds in this class by the same factor.
         Time.timeScale = 0.9f;
@@ -281,7 +281,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
                             SetAITopSpeed(AiMaxSpeedLevels[speedLevel]);
                             // Keeps the base top speed so CHANGESPEEDAI can restore it after each
                             // slowdown.
-                            AITOPPPSPEEDTOCHANGE=AiMaxSpeedLevels[speedLevel];
+                            aiBaseTopSpeed=AiMaxSpeedLevels[speedLevel];
                             Debug.Log("Ai speed by level"+ MonoSingleton<TruckShop>.Instance.Levelint+" "+AiMaxSpeedLevels[speedLevel]);
                             ChangeRandomEnvironment ();
 				} else {
@@ -290,7 +290,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 					MonoSingleton<SetAITruck>.Instance.InstantiateSpecificTruck (rsc.TruckNum);
 					AIPNameTxt.transform.parent.parent.gameObject.SetActive (true);
 					AIPNameTxt.text = rsc.Name;
-					ChangeEnvironment (rsc.PlatformMatss);
+					ChangeEnvironment (rsc.PlatformMat);
 				}
 				Debug.Log (GOAL);
 				_rscName = rsc.RaceName;
@@ -298,7 +298,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 				// description's AIMass and AITopSpeed are the values left in place.
 				AICar.GetComponent<Rigidbody> ().mass = rsc.AIMass;
 				SetAITopSpeed (rsc.AITopSpeed);
-				AITOPPPSPEEDTOCHANGE = rsc.AITopSpeed;
+				aiBaseTopSpeed = rsc.AITopSpeed;
 				break;
 			}
 		case GameCategory.Career:
@@ -315,7 +315,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 				MonoSingleton<GUIController>.Instance.MiniMap.maxValue = GOAL;
 				MonoSingleton<GUIController>.Instance.AISlider.maxValue = GOAL;
 				SetAITopSpeed (crd.AITopSPEED);
-				AITOPPPSPEEDTOCHANGE = crd.AITopSPEED;
+				aiBaseTopSpeed = crd.AITopSPEED;
 				Debug.Log (GOAL);
 				_cdmode = crd.CareerMode;
 
@@ -353,7 +353,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 				Debug.Log ("Ai name" + AIPlayername [aiIndex] + "Ai Mass" + AIPlayerMass [aiIndex] + " Now actual mass is" + MonoSingleton<GamePlayController>.Instance.AICar.GetComponent<Rigidbody> ().mass);
 				int dailySpeedLevel = Mathf.Clamp (MonoSingleton<TruckShop>.Instance.Levelint, 0, AiMaxSpeedLevels.Length - 1);
 				SetAITopSpeed (AiMaxSpeedLevels [dailySpeedLevel]);
-				AITOPPPSPEEDTOCHANGE = AiMaxSpeedLevels [dailySpeedLevel];
+				aiBaseTopSpeed = AiMaxSpeedLevels [dailySpeedLevel];
 				Debug.Log ("Ai speed by level" + MonoSingleton<TruckShop>.Instance.Levelint + " " + AiMaxSpeedLevels [dailySpeedLevel]);
 				ChangeRandomEnvironment ();
 				break;
@@ -390,7 +390,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 		}
         else 
         {
-            SetAITopSpeed(AITOPPPSPEEDTOCHANGE);
+            SetAITopSpeed(aiBaseTopSpeed);
     	}
 	}
 
@@ -734,22 +734,22 @@ public class GamePlayController : MonoSingleton<GamePlayController>
         _turbosource.enabled = false;
 		// The last inventory entry with _isselected wins. If none is selected, the handling values
 		// stay at 0.
-		foreach (TruckInventory i in Truck_data._data) {
-			if (i._isselected) {
-				TruckId = i._TruckId;
-				TruckCat = i._tc;
-                if (i._Turbo > 0) _turbosource.enabled = true;
-				foreach (WheelInventory o in i.wheelInventoryinfo) {
-					if (o._isselected) {
+		foreach (TruckInventory truck in Truck_data._data) {
+			if (truck._isselected) {
+				TruckId = truck._TruckId;
+				TruckCat = truck._tc;
+                if (truck._Turbo > 0) _turbosource.enabled = true;
+				foreach (WheelInventory wheel in truck.wheelInventoryinfo) {
+					if (wheel._isselected) {
 						// WheelID counts from 1, and the shop wheel children count from 0, so the
 						// value is shifted down by one.
-						selectedwheelid = o.WheelID - 1;
+						selectedwheelid = wheel.WheelID - 1;
 					}
 				}
-                DriveTrain = i._DriveTrain;
-                Control = i._Control;
-                playerMass = i._PlayerMass;
-                playerDrag = i._PlayerDrag;
+                DriveTrain = truck._DriveTrain;
+                Control = truck._Control;
+                playerMass = truck._PlayerMass;
+                playerDrag = truck._PlayerDrag;
             }
         }
 
@@ -786,13 +786,13 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 
         // The body is picked by SelectedTruckID from TruckShop, while handling comes from the
         // selected inventory entry. Both must point at the same truck.
-        GameObject _tController = Instantiate (MonoSingleton<TruckShop>.Instance.TruckDummy[truckID].gameObject);
-		_tController.SetActive (true);
-		_tController.transform.parent = TruckBodyContainer.transform;
-		_tController.transform.localPosition = new Vector3 (0, 0, 0);
-		_tController.transform.localRotation = Quaternion.identity;
+        GameObject truckBody = Instantiate (MonoSingleton<TruckShop>.Instance.TruckDummy[truckID].gameObject);
+		truckBody.SetActive (true);
+		truckBody.transform.parent = TruckBodyContainer.transform;
+		truckBody.transform.localPosition = new Vector3 (0, 0, 0);
+		truckBody.transform.localRotation = Quaternion.identity;
 		// Must run after the body is spawned, because the muffler is chosen from that body's tag.
-		CheckMuffler (_tController.tag);
+		CheckMuffler (truckBody.tag);
 		GameObject _w0 = Instantiate (MonoSingleton<TruckShop>.Instance.Wheels [0].transform.GetChild (selectedwheelid).gameObject);
 		_w0.SetActive (true);
 		_w0.transform.parent = WheelsRoots [0].transform;
@@ -896,7 +896,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
     {
         // The 2-second jump cooldown counts down here. Inside FixedUpdate, Time.deltaTime is the
         // fixed step.
-        if ((timetoumpAgain -= Time.deltaTime) <= 0)
+        if ((timeToJumpAgain -= Time.deltaTime) <= 0)
         {
             canJump = true;
         }
@@ -926,7 +926,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
             // against 15000.
             VehicleRoot.GetComponent<Rigidbody>().AddForce(new Vector3(5000, 10000, 0), ForceMode.Impulse);
             canJump = false;
-            timetoumpAgain = 2;
+            timeToJumpAgain = 2;
         }
     }
 }

@@ -15,7 +15,7 @@ public class RaceDescription
     public int AIMass;
     public int TruckNum;
     public int AITopSpeed;
-    public PaltformsMat PlatformMatss;
+    public PaltformsMat PlatformMat;
 
     /// <summary>
     /// The category, second string and unlock flag are part of DataController's lines but no
@@ -33,6 +33,6 @@ public class RaceDescription
         AIMass = aiMass;
         TruckNum = truckNum;
         AITopSpeed = aiTopSpeed;
-        PlatformMatss = platform;
+        PlatformMat = platform;
     }
 }
