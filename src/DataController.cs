@@ -115,12 +115,12 @@ public class DataController : MonoSingleton<DataController>
 
     void SetResultData()
     {
-        foreach (RaceDescription raceid in _raceDesc)
+        foreach (RaceDescription race in _raceDesc)
         {
 
             // One result per race, keyed by the race ID, starting as not complete with a value of
             // 0.
-            Result_Data._resultdata.Add(new RaceResult(raceid.Name,raceid.ID, false, 0));
+            Result_Data._resultdata.Add(new RaceResult(race.Name,race.ID, false, 0));
         }
         SaveResult();
     }
@@ -289,11 +289,11 @@ public class DataController : MonoSingleton<DataController>
         // The saved career state is reloaded first so completion flags already stored are kept
         // when this one is added and the list is written back.
         CareerData._careerdata = GetCareerResult();
-        foreach (CareerDesciption _raceMode in CareerData._careerdata)
+        foreach (CareerDesciption career in CareerData._careerdata)
         {
-            if (_raceMode.CarrerID == LevelId)
+            if (career.CarrerID == LevelId)
             {
-                _raceMode.Completed = true;
+                career.Completed = true;
             }
 
         }
@@ -338,11 +338,11 @@ public class DataController : MonoSingleton<DataController>
     {
         CareerData._careerdata = GetCareerResult();
         Debug.Log( CareerData._careerdata);
-        foreach (CareerDesciption _raceMode in CareerData._careerdata)
+        foreach (CareerDesciption career in CareerData._careerdata)
         {
-            if (_raceMode.CarrerID == CareerId)
+            if (career.CarrerID == CareerId)
             {
-                _raceMode.Completed = true;
+                career.Completed = true;
             }
 
         }
@@ -352,20 +352,20 @@ public class DataController : MonoSingleton<DataController>
     public void SaveCareer()
     {
         string JsonData = JsonUtility.ToJson(CareerData);
-        PlayerPrefs.SetString(CareerResultPlayerPref, JsonData.ToString());
+        PlayerPrefs.SetString(CareerResultPlayerPref, JsonData);
         PlayerPrefs.Save();
     }
     public void SaveResult()
     {
         string JsonData = JsonUtility.ToJson(Result_Data);
-        PlayerPrefs.SetString(RaceDataPlayerpref, JsonData.ToString());
+        PlayerPrefs.SetString(RaceDataPlayerpref, JsonData);
         PlayerPrefs.Save();
     }
     public void Save_Data()
     {
         // Only Truck_data goes into this JSON string; coins and XP are kept in separate int keys.
         string JsonData = JsonUtility.ToJson(Truck_data);
-        PlayerPrefs.SetString(TruckPlayerPrefs, JsonData.ToString());
+        PlayerPrefs.SetString(TruckPlayerPrefs, JsonData);
         PlayerPrefs.SetInt(SavedCoins, PlayerCoins);
         PlayerPrefs.SetInt(SavedPlayerXp, PlayerXP);
         PlayerPrefs.Save();
