@@ -11,8 +11,7 @@ public class MileStonesManager : MonoSingleton<MileStonesManager>
     {
         TitleText.text = "MILES DRIVEN";
         Debug.Log(PlayerPrefs.GetInt("MilesDriven"));
-        int km = PlayerPrefs.GetInt("MilesDriven");
-        TotalMileStone.text = "TOTAL MILES DRIVEN\n\n" + km;
+        TotalMileStone.text = "TOTAL MILES DRIVEN\n\n" + PlayerPrefs.GetInt("MilesDriven");
     }
     /// <summary>
     /// Shows the stored race count, 0 if nothing has been saved yet.

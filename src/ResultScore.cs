@@ -14,7 +14,6 @@ public class ResultScore : MonoBehaviour
     public Button LeaderBoardButton;
     public GameObject GameplayBackbtn;
     int Career_ID;
-    RaceName Rc;
 
     /// <summary>
     /// Runs every physics step while the screen is active, so the truck stays stopped even if other
@@ -157,8 +156,7 @@ public class ResultScore : MonoBehaviour
     {
         // This general achievement is posted on every race-mode win before the race-specific one.
         PlayServices.Instance.PostAchievement("CggIwZ71mhYQAhAX");
-        Rc = GamePlayController.Instance.rsc.RaceName;
-        switch (Rc)
+        switch (GamePlayController.Instance.rsc.RaceName)
         {
             case RaceName.XELERATE:
                 PlayServices.Instance.PostAchievement("CggIwZ71mhYQAhAL");

@@ -25,8 +25,7 @@ public class ShowInterstitialAd : MonoSingleton<ShowInterstitialAd> {
         {
             this.interstitialAd.Dispose();
         }
-        InterstitialAd interstitialAd = new InterstitialAd("YOUR_PLACEMENT_ID");
-        this.interstitialAd = interstitialAd;
+        this.interstitialAd = new InterstitialAd("YOUR_PLACEMENT_ID");
         this.interstitialAd.Register(this.gameObject);
         this.interstitialAd.LoadAd();
         // Set delegates to get notified on changes or when the user interacts with the ad.
