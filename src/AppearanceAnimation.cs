@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class AppearanceAnimation : MonoBehaviour {
-    bool isAprrear;
+    bool isAppearing;
     float scale;
 
     void Start () {
@@ -15,13 +15,13 @@ public class AppearanceAnimation : MonoBehaviour {
     {
         scale = 0;
         transform.localScale = new Vector3(0, 0, 0);
-        isAprrear = true;
+        isAppearing = true;
     }
 
 
 	// Update is called once per frame
 	void Update () {
-        if (isAprrear)
+        if (isAppearing)
         {
             scale += 0.1f;
             if (scale <= 1)
@@ -32,7 +32,7 @@ public class AppearanceAnimation : MonoBehaviour {
             {
                 // Ten steps of 0.1f add up to just over 1, so the last step sets the full size.
                 transform.localScale = new Vector3(1, 1, 1);
-                isAprrear = false;
+                isAppearing = false;
             }
         }
 	}

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class Car_Distance : MonoBehaviour {
 
-    float timer;
+    float airPoints;
     int showAddpoints;
     bool Addpoints;
     bool firstTime = false;
@@ -50,7 +50,7 @@ public class Car_Distance : MonoBehaviour {
 	void OnTriggerExit(Collider other) {
 		if (other.gameObject.tag == "Floor")
         {
-            MonoSingleton<GUIController>.Instance.PointsToADD((int)timer);
+            MonoSingleton<GUIController>.Instance.PointsToADD((int)airPoints);
             CancelInvoke("GIVEPOINTS");
             // The display clears one second after exit, but _isground turns true only after five
             // seconds, unless the car is back over the Floor by then.
@@ -65,7 +65,7 @@ public class Car_Distance : MonoBehaviour {
 
     void GoBackToNormal()
     {
-        timer = 0;
+        airPoints = 0;
         pointAnimPoints.text = string.Empty;
         pointAnimPoints.gameObject.transform.localScale = new Vector2(1, 1);
     }
@@ -76,8 +76,8 @@ public class Car_Distance : MonoBehaviour {
     }
     void GIVEPOINTS()
     {
-        timer += 100;
-        pointAnimPoints.text = timer.ToString();
+        airPoints += 100;
+        pointAnimPoints.text = airPoints.ToString();
     }
 
 }

@@ -26,38 +26,38 @@ public class SetAITruck : MonoSingleton<SetAITruck> {
 
 		// Integer Random.Range excludes its maximum, so the wheel set is 0 to 7 and each wheel
 		// array needs at least 8 entries.
-		int random = Random.Range(0 , 8);
+		int wheelSet = Random.Range(0 , 8);
 
 		switch(Cat) {
 
 			case AICatogs.any:
 				// Picks body 0 to 18, so TruckBodies needs at least 19 entries.
-				int rand = Random.Range(0, 19);
-				TruckBodies[rand].SetActive(true);
-				Trucktag = TruckBodies[rand].gameObject.tag;
-				CheckWheel(random);
+				int anyBody = Random.Range(0, 19);
+				TruckBodies[anyBody].SetActive(true);
+				Trucktag = TruckBodies[anyBody].gameObject.tag;
+				CheckWheel(wheelSet);
 				break;
 			case AICatogs.Cat1 :
 				// Cat1 picks bodies 0 to 4.
-				int rand2 = Random.Range(0 , 5);
-				TruckBodies[rand2].SetActive(true);
-				Trucktag = TruckBodies[rand2].gameObject.tag;
-				CheckWheel(random);
-				Debug.Log(rand2);
+				int cat1Body = Random.Range(0 , 5);
+				TruckBodies[cat1Body].SetActive(true);
+				Trucktag = TruckBodies[cat1Body].gameObject.tag;
+				CheckWheel(wheelSet);
+				Debug.Log(cat1Body);
 				break;
 			case AICatogs.Cat2 :
 				// Cat2 picks bodies 6 to 10.
-				int rand3 = Random.Range(6 , 11);
-				TruckBodies[rand3].SetActive(true);
-				Trucktag = TruckBodies[rand3].gameObject.tag;
-				CheckWheel(random);
+				int cat2Body = Random.Range(6 , 11);
+				TruckBodies[cat2Body].SetActive(true);
+				Trucktag = TruckBodies[cat2Body].gameObject.tag;
+				CheckWheel(wheelSet);
 				break;
 			case AICatogs.Cat3 :
 				// Cat3 picks bodies 12 to 18.
-				int rand4 = Random.Range(12 , 19);
-				TruckBodies[rand4].SetActive(true);
-				Trucktag = TruckBodies[rand4].gameObject.tag;
-				CheckWheel(random);
+				int cat3Body = Random.Range(12 , 19);
+				TruckBodies[cat3Body].SetActive(true);
+				Trucktag = TruckBodies[cat3Body].gameObject.tag;
+				CheckWheel(wheelSet);
 				break;
 		}
 	}
@@ -133,17 +133,17 @@ public class SetAITruck : MonoSingleton<SetAITruck> {
 	}
 
 	private void RemoveWheels() {
-		foreach(GameObject Wheels in WheelsFrontLeft) {
-			Wheels.SetActive(false);
+		foreach(GameObject wheel in WheelsFrontLeft) {
+			wheel.SetActive(false);
 		}
-		foreach(GameObject Wheels in WheelsBackLeft) {
-			Wheels.SetActive(false);
+		foreach(GameObject wheel in WheelsBackLeft) {
+			wheel.SetActive(false);
 		}
-		foreach(GameObject Wheels in WheelsFrontRight) {
-			Wheels.SetActive(false);
+		foreach(GameObject wheel in WheelsFrontRight) {
+			wheel.SetActive(false);
 		}
-		foreach(GameObject Wheels in WheelsBackRight) {
-			Wheels.SetActive(false);
+		foreach(GameObject wheel in WheelsBackRight) {
+			wheel.SetActive(false);
 		}
 	}
 

@@ -14,7 +14,7 @@ public class TapJoyManager : MonoBehaviour {
     /// <summary>
     /// Static, so one placement is shared by all instances and survives scene loads.
     /// </summary>
-    public static TJPlacement p;
+    public static TJPlacement offerWallPlacement;
 
     void Start () {
         Tapjoy.Connect("TAPJOY_SDK_KEY_PRIMARY");
@@ -180,24 +180,24 @@ public class TapJoyManager : MonoBehaviour {
     /// </summary>
     public void OfferWall()
     {
-        if (p != null)
+        if (offerWallPlacement != null)
         {
             // Shown content is used up, and a failed request left none, so each opening asks anew.
-            p.RequestContent();
-            p.ShowContent();
+            offerWallPlacement.RequestContent();
+            offerWallPlacement.ShowContent();
         }
         else
         {
             // Connects again before creating the placement, even if a connection already exists.
             Tapjoy.Connect("TAPJOY_SDK_KEY_SECONDARY");
-            p = TJPlacement.CreatePlacement("DCP_OfferWall");
+            offerWallPlacement = TJPlacement.CreatePlacement("DCP_OfferWall");
 
-            if (p != null)
+            if (offerWallPlacement != null)
             {
-                p.RequestContent();
+                offerWallPlacement.RequestContent();
                 // ShowContent right after RequestContent may find nothing loaded yet; the success
                 // and ready handlers show the wall once it arrives.
-                p.ShowContent();
+                offerWallPlacement.ShowContent();
             }
         }
 

@@ -5,7 +5,7 @@ public class planeFollower : MonoBehaviour {
     float old_pos, start_pos;
     float Distance;
     float oldpos;
-    float StartSpeed;
+    float startSpeedTimeLeft;
     float speed = 10;
     // Start is called before the first frame update
     void Start() {
@@ -13,7 +13,7 @@ public class planeFollower : MonoBehaviour {
         // starting x.
         oldpos = transform.position.x;
         transform.position = new Vector3(Player.transform.position.x, transform.position.y);
-        StartSpeed = 5f;
+        startSpeedTimeLeft = 5f;
         speed = GamePlayController.Instance.GoalTime;
         Debug.Log("Speed" + speed);
     }
@@ -31,7 +31,7 @@ public class planeFollower : MonoBehaviour {
             
         }
         // After five seconds, speed is reset to 10 every frame, replacing GoalTime.
-        if ((StartSpeed -= Time.deltaTime) <= 0)
+        if ((startSpeedTimeLeft -= Time.deltaTime) <= 0)
         {
             speed = 10;
         }

@@ -13,7 +13,7 @@ public abstract class GameTest
     protected GameTest()
     {
         Stores.Store.AnswerPaid = false;
-        TapJoyManager.p = null;
+        TapJoyManager.offerWallPlacement = null;
         UnityHost.PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
     }
 

@@ -106,7 +106,7 @@ public class ServiceTests : GameTest
     {
         Start();
         Tap("OfferWall");
-        Assert.Equal("DCP_OfferWall", TapJoyManager.p.GetName());
+        Assert.Equal("DCP_OfferWall", TapJoyManager.offerWallPlacement.GetName());
         int noContent = Count("C#: no content");
         Assert.True(noContent > 0);
         Tap("OfferWall");
